@@ -1,0 +1,8 @@
+/*
+ * Holds the status message that the purchase handler reports.
+ */
+using UnityEngine;
+
+public class GoogleMobileAdsDemoScript : MonoBehaviour {
+	public static string OutputMessage;
+}
