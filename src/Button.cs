@@ -289,11 +289,11 @@ public class Button : MonoBehaviour {
 	}
 
 	private void changePuzzleFour(){
-		Application.LoadLevel ("puzzleFive");
+		Application.LoadLevel ("puzzleFour");
 	}
 
 	private void changePuzzleFive(){
-		Application.LoadLevel ("puzzleFour");
+		Application.LoadLevel ("puzzleFive");
 	}
 
 	private void changePuzzleSix(){

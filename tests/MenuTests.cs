@@ -55,20 +55,20 @@ public class MenuTests : HostTest {
 	[Fact]
 	public void LevelButtonCountsReportsAndLoadsItsPuzzleAfterTheFade() {
 		SaveLoadData.dataSaved.totalTimesPlayAnyLevel = 4;
-		SaveLoadData.dataSaved.totalTimesPlayLevelOne = 1;
+		SaveLoadData.dataSaved.totalTimesPlayLevelFour = 1;
 		SaveLoadData.save();
 		SaveLoadData.dataSaved = new DataSaved();
 		Host.Fade();
-		GameObject button = Host.Button("Button_Level_1", 0, 0);
+		GameObject button = Host.Button("Button_Level_4", 0, 0);
 		Host.Run(1.5f);
 
 		Host.Click(button);
 		float clickTime = Time.time - Host.Step;
-		Assert.Equal((GAProgressionStatusStart, "PuzzleOne", "5", 2), Assert.Single(GameAnalytics.progressionEvents));
+		Assert.Equal((GAProgressionStatusStart, "PuzzleFour", "5", 2), Assert.Single(GameAnalytics.progressionEvents));
 		Assert.Equal(5, SaveLoadData.dataSaved.totalTimesPlayAnyLevel);
 		Assert.Equal(clickTime, GameData.initLevelTime, 3);
-		Assert.Equal("PuzzleOne", GameData.levelPlayed);
-		Assert.Contains("Button_Level_1 plays click", log.ToString());
+		Assert.Equal("PuzzleFour", GameData.levelPlayed);
+		Assert.Contains("Button_Level_4 plays click", log.ToString());
 		Host.Run(0.7f);
 		Assert.True(GUI.color.a > 0);
 
@@ -78,7 +78,7 @@ public class MenuTests : HostTest {
 		Assert.Equal(5, SaveLoadData.dataSaved.totalTimesPlayAnyLevel);
 		Assert.Equal("test", Application.loadedLevelName);
 		Host.Run(0.1f);
-		Assert.Equal("puzzleOne", Application.loadedLevelName);
+		Assert.Equal("puzzleFour", Application.loadedLevelName);
 	}
 
 	[Theory]
