@@ -221,12 +221,12 @@ public class Button : MonoBehaviour {
 				Invoke ("changeMainScene", shootSound.length);
 				isLoadingScene = true;
 				break;
-			// Starts the fade and loads the second selection screen but leaves isLoadingScene
-			// false, so further clicks are still handled.
+			// Starts the fade and loads the second selection screen.
 			case "buttonSiguiente":
 				float fadeTime10 = GameObject.Find ("Fade").GetComponent<PlayGameTransition> ().BeginFade (1);
 				source.PlayOneShot (shootSound);
 				Invoke ("changeSelectLevelScene2", shootSound.length);
+				isLoadingScene = true;
 				break;
 			case "buttonAtras":
 				float fadeTime11 = GameObject.Find ("Fade").GetComponent<PlayGameTransition> ().BeginFade (1);

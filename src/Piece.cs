@@ -552,7 +552,7 @@ public class Piece : MonoBehaviour {
     }
     //--Asignando una posicion aleatoria de la matriz de posiciones iniciales
     private void asignInitPosition() {
-       int randomPosition = Random.Range(0,initPositions.Count - 1);
+       int randomPosition = Random.Range(0,initPositions.Count);
        Vector3 posit = transform.position;
        posit = initPositions.ElementAt(randomPosition);
        initPositions.RemoveAt(randomPosition);
