@@ -223,13 +223,13 @@ public class Button : MonoBehaviour {
 				break;
 			// Starts the fade and loads the second selection screen.
 			case "buttonSiguiente":
-				float fadeTime10 = GameObject.Find ("Fade").GetComponent<PlayGameTransition> ().BeginFade (1);
+				GameObject.Find ("Fade").GetComponent<PlayGameTransition> ().BeginFade (1);
 				source.PlayOneShot (shootSound);
 				Invoke ("changeSelectLevelScene2", shootSound.length);
 				isLoadingScene = true;
 				break;
 			case "buttonAtras":
-				float fadeTime11 = GameObject.Find ("Fade").GetComponent<PlayGameTransition> ().BeginFade (1);
+				GameObject.Find ("Fade").GetComponent<PlayGameTransition> ().BeginFade (1);
 				source.PlayOneShot (shootSound);
 				Invoke ("changeSelectLevelScene", shootSound.length);
 				isLoadingScene = true;
@@ -238,14 +238,14 @@ public class Button : MonoBehaviour {
 			// selection screen; the delay is the sound length, and the fade's return value goes
 			// unused.
 			case "Button_Levels":
-				float fadeTime12 = GameObject.Find ("Fade").GetComponent<PlayGameTransition> ().BeginFade (1);
+				GameObject.Find ("Fade").GetComponent<PlayGameTransition> ().BeginFade (1);
 				GameObject.Find("Music").GetComponent<BackgroundMusic>().stop();
 				source.PlayOneShot (shootSound);
 				Invoke ("changeSelectLevelScene", shootSound.length);
 				isLoadingScene = true;
 				break;
 			case "Button_Levels2":
-				float fadeTime13 = GameObject.Find ("Fade").GetComponent<PlayGameTransition> ().BeginFade (1);
+				GameObject.Find ("Fade").GetComponent<PlayGameTransition> ().BeginFade (1);
 				GameObject.Find("Music").GetComponent<BackgroundMusic>().stop();
 				source.PlayOneShot (shootSound);
 				Invoke ("changeSelectLevelScene2", shootSound.length);
