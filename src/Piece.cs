@@ -208,8 +208,8 @@ public class Piece : MonoBehaviour {
        for (int i=0; i < linkActivePoints.Length; i++) { 
             if (linkActivePoints[i] != null) {
                 float distanceBetween = 0.0f;
-                activePositionXY = (Vector2)linkActivePoints[i].position;
-                passivePositionXY = (Vector2)linkPassivePoints[i].position;
+                activePositionXY = linkActivePoints[i].position;
+                passivePositionXY = linkPassivePoints[i].position;
                        if (activePositionXY != passivePositionXY && !theyAreSimilar(activePositionXY, passivePositionXY)) {
                         distanceBetween = Vector2.Distance (activePositionXY, passivePositionXY);
                     }
@@ -311,8 +311,8 @@ public class Piece : MonoBehaviour {
         for (int i=0; i < linkActivePoints.Length; i++) { 
             if (linkActivePoints[i] != null) {
                 float distanceBetween = 0.0f;
-                activePositionXY = (Vector2)linkActivePoints[i].position;
-                passivePositionXY = (Vector2)linkPassivePoints[i].position;
+                activePositionXY = linkActivePoints[i].position;
+                passivePositionXY = linkPassivePoints[i].position;
                 if (activePositionXY != passivePositionXY && !theyAreSimilar(activePositionXY, passivePositionXY)) {
                     distanceBetween = Vector2.Distance (activePositionXY, passivePositionXY);
                 }
@@ -364,8 +364,8 @@ public class Piece : MonoBehaviour {
         for (int i=0; i < linkActivePoints.Length; i++) { 
             if (linkActivePoints[i] != null) {
                 float distanceBetween = 0.0f;
-                activePositionXY = (Vector2)linkActivePoints[i].position;
-                passivePositionXY = (Vector2)linkPassivePoints[i].position;
+                activePositionXY = linkActivePoints[i].position;
+                passivePositionXY = linkPassivePoints[i].position;
                 if (activePositionXY != passivePositionXY && !theyAreSimilar(activePositionXY, passivePositionXY)) {
                     distanceBetween = Vector2.Distance (activePositionXY, passivePositionXY);
                 }
@@ -393,8 +393,8 @@ public class Piece : MonoBehaviour {
         for (int i=0; i < linkActivePoints.Length; i++) { 
             if (linkActivePoints[i] != null) {
                 float distanceBetween = 0.0f;
-                activePositionXY = (Vector2)linkActivePoints[i].position;
-                passivePositionXY = (Vector2)linkPassivePoints[i].position;
+                activePositionXY = linkActivePoints[i].position;
+                passivePositionXY = linkPassivePoints[i].position;
                 if (activePositionXY != passivePositionXY && !theyAreSimilar(activePositionXY, passivePositionXY)) {
                     distanceBetween = Vector2.Distance (activePositionXY, passivePositionXY);
                 }
@@ -470,8 +470,8 @@ public class Piece : MonoBehaviour {
         for (int i=0; i < linkActivePoints.Length; i++) { 
             if (linkActivePoints[i] != null) {
                 float distanceBetween = 0.0f;
-                activePositionXY = (Vector2)linkActivePoints[i].position;
-                passivePositionXY = (Vector2)linkPassivePoints[i].position;
+                activePositionXY = linkActivePoints[i].position;
+                passivePositionXY = linkPassivePoints[i].position;
                 //--Calculando distancia entre ambos puntos
                 if (activePositionXY != passivePositionXY) {
                     distanceBetween = Vector2.Distance (activePositionXY, passivePositionXY);
