@@ -506,11 +506,11 @@ public class Piece : MonoBehaviour {
     private void decreasePiecesZ() {
         foreach(GameObject piece in pieces)
         {
-            float cZ_INDEX = (piece.transform.position.z * -10);
-            if (cZ_INDEX > 0 && piece.gameObject.name != gameObject.gameObject.name) {               
-                float numberInt = cZ_INDEX - 1.0f;
+            float zPiece = (piece.transform.position.z * -10);
+            if (zPiece > 0 && piece.gameObject.name != gameObject.gameObject.name) {               
+                float zLowered = zPiece - 1.0f;
                 Vector3 posit = piece.transform.position;
-                posit.z = Mathf.Round(numberInt)*-0.1f; 
+                posit.z = Mathf.Round(zLowered)*-0.1f; 
                 piece.transform.position = posit;  
             }
         }
